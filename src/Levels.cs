@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Gathers every Level component on one object, in component order.
+/// </summary>
+public class Levels : MonoBehaviour
+{
+	private string _FileLocation;
+	public List<Level> levels = new List<Level>();
+
+	public GameObject levelObject;
+	public void LoadLevelPrefab()
+	{
+		Level[] temp = levelObject.GetComponents<Level>();
+		foreach (Level lvl in temp) {
+			// Appends without clearing, so calling again repeats levels.
+			levels.Add(lvl);
+		}
+	}
+}

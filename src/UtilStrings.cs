@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+using Object = System.Object;
+
+public static class UtilStrings
+{
+    public static string CapitalizeFirstLetter(string nonCap)
+    {
+        if (string.IsNullOrEmpty(nonCap)) return string.Empty;
+        // Single characters come back unchanged and are not uppercased.
+        if (nonCap.Length < 2) return nonCap;
+        return nonCap[0].ToString().ToUpper() + nonCap.Substring(1);
+    }
+}
