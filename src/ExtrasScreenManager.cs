@@ -40,7 +40,7 @@ public class ExtrasScreenManager : MonoBehaviour {
 		// once.
 		if(timV >= 2 && thomasV >= 2 && chrisV >= 2 && !Data.AchievementAlterEgo)
 		{
-			Google.UnlockAchievement("YOUR_ACHIEVEMENT_ID");
+			Google.UnlockAchievement(AchievementType.ALTEREGO);
 			Data.AchievementAlterEgo = true;
 		}
 	}

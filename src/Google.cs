@@ -213,16 +213,16 @@ public class LeaderboardTypes
 /// </summary>
 public class AchievementType
 {
-	public const string HAILMARY = "ACHIEVEMENT_ID_HAILMARY";
-	public const string TOTALRECALL = "ACHIEVEMENT_ID_TOTALRECALL";
+	public const string HAILMARY = "ACHIEVEMENT_ID_HAIL_MARY";
+	public const string TOTALRECALL = "ACHIEVEMENT_ID_TOTAL_RECALL";
 	public const string COREGASM = "ACHIEVEMENT_ID_COREGASM";
 	public const string MATRIX = "ACHIEVEMENT_ID_MATRIX";
 	public const string RAVER = "ACHIEVEMENT_ID_RAVER";
 	public const string BEGINNING = "ACHIEVEMENT_ID_BEGINNING";
 	public const string DENIED = "ACHIEVEMENT_ID_DENIED";
-	public const string HOUR = "ACHIEVEMENT_ID_HOUR";
+	public const string HOUR = "ACHIEVEMENT_ID_3600";
 	public const string ARITHMAGIC = "ACHIEVEMENT_ID_ARITHMAGIC";
-	public const string BROKENIN = "ACHIEVEMENT_ID_BROKENIN";
+	public const string BROKENIN = "ACHIEVEMENT_ID_BROKEN_IN";
 	public const string PACIFIST = "ACHIEVEMENT_ID_PACIFIST";
 
 	public const string WARHAWK = "ACHIEVEMENT_ID_WARHAWK";

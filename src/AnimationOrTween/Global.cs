@@ -202,16 +202,6 @@ public enum GPConnectionState {
 
 }
 
-public enum GooglePlayEvents {
-
-	NONE,
-	SIGNIN,
-	SIGNOUT,
-	ACHIEVEMENTS,
-	LEADERBOARDS
-
-}
-
 public static class GoogleCloudSlot {
 
 	public const int SLOT_0 = 0;
