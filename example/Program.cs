@@ -1,6 +1,5 @@
 // The start: boots the game as the phone would, then plays it from commands read on standard input, one a line.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -49,7 +48,10 @@ public static class Program
 			Player.Step();
 			break;
 		case "key":
-			Player.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+			KeyCode key;
+			if (!Enum.TryParse(arg, true, out key))
+				throw new Exception("no key named " + arg);
+			Player.Key(key);
 			break;
 		case "answer":
 			if (AndroidRateUsPopUp.current == null)
@@ -80,6 +82,8 @@ public static class Program
 
 	static GameObject Find(string name)
 	{
+		if (name.Length == 0)
+			throw new Exception("missing name");
 		GameObject go = GameObject.Find(name);
 		if (go == null)
 			throw new Exception("no active object named " + name);

@@ -153,7 +153,7 @@ public static class Scenes
 		GameObject loading = Obj("SystemLoading", null);
 		loading.AddComponent<SystemLoading>();
 		// the splash calls LoadSystem when it ends
-		Seq("Splash", null, 0.5f, loading, "LoadSystem").Play(); //TMP
+		Seq("Splash", null, 0.5f, loading, "LoadSystem").playOnStart = true;
 	}
 
 	public static void SystemScene()
@@ -308,7 +308,7 @@ public static class Scenes
 		RetroPlayer player = Obj("Player", null).AddComponent<RetroPlayer>();
 		player.gameCamera = cam;
 		player.master = master;
-		player.touchSpeed = 1.5f;	// a drag across half the screen turns the ship about a quarter round
+		player.touchSpeed = 1f;	// a drag across half the screen turns the ship about a quarter round
 		GameObject so = Obj("Ship", player.gameObject, 0, -4.6f);
 		so.AddComponent<Renderer>();
 		Ship ship = so.AddComponent<Ship>();
@@ -318,6 +318,7 @@ public static class Scenes
 		ship.canFireObject.AddComponent<Renderer>();
 		ship.master = master;
 		ship.gameCamera = cam;
+		ship.enabledFiring = false;	// until the first level's dissolve ends (MasterCore.DissolveHits enables it)
 		player.ship = ship;
 		master.player = player;
 
@@ -386,7 +387,7 @@ public static class Scenes
 
 		Obj("Game Manager", null).AddComponent<GameManager>();
 		if (!tutorial)
-			Seq("Timer Start", null, 1.5f, timerObj, "StartTimer").Play(); //TMP
+			Seq("Timer Start", null, 1.5f, timerObj, "StartTimer").playOnStart = true;
 		return player;
 	}
 
@@ -496,16 +497,16 @@ public static class Scenes
 		m.toggleVibrate = Toggle<ToggleButton>("Vibrate Toggle", root, "vibrate on", "vibrate off");
 		m.toggleSouthPaw = Toggle<ToggleButton>("Left Handed Toggle", root, "left-handed", "right-handed");
 		m.toggleGoogle = Toggle<GoogleToggleButton>("Google Toggle", root, "signed out: tap to sign in", "signed in: tap to sign out");
-		m.sliderFX = Slider("FX Slider", root);
-		m.sliderMusic = Slider("Music Slider", root);
+		m.sliderFX = Slider("FX Slider", root, -2);
+		m.sliderMusic = Slider("Music Slider", root, -3);
 		Back<OptionsScreenBackEvent>(root);
 		m.interfaceObjects = Colliders(root);
 	}
 
-	// A knob on a track 3 units wide.
-	static SliderButton Slider(string name, GameObject root)
+	// A knob on a track 3 units wide: on screen from x 165 (0) to 315 (1).
+	static SliderButton Slider(string name, GameObject root, float y)
 	{
-		GameObject knob = Button(name, Obj(name + " Track", root, 0, 6.5f - 0.85f * row++), 0, 0);
+		GameObject knob = Button(name, Obj(name + " Track", root, 0, y), 0, 0);
 		knob.GetComponent<BoxCollider>().size = new Vector3(0.6f, 0.7f, 0.1f);
 		knob.AddComponent<Renderer>();
 		SliderButton s = knob.AddComponent<SliderButton>();

@@ -37,6 +37,11 @@ public class MusicScreenManager : MonoBehaviour {
 		Singletone<AndroidInAppPurchaseManager>.instance.addEventListener( "on_product_purchased", OnProductPurchased );
 	}
 	
+	void OnDestroy()
+	{
+		Singletone<AndroidInAppPurchaseManager>.instance.removeEventListener( "on_product_purchased", OnProductPurchased );
+	}
+	
 	public void ToggleAllOthers(MusicButton button, bool ovr)
 	{
 		foreach(MusicButton b in originalTracks)

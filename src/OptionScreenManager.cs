@@ -93,7 +93,7 @@ public class OptionScreenManager : MonoBehaviour {
 		toggleFX.SetToggled(false);
 		// The slider sends GetValue, which stays 0..1 while min is 0 and max is 1.
 		SecuredPlayerPrefs.SetFloat("volume-fx",e.Value);
-		Data.volumeFX = e.Value;
+		Data.volumeFX = fxVol = e.Value;
 		MasterAudio.MasterVolumeLevel = e.Value;
 	}
 	
@@ -101,7 +101,7 @@ public class OptionScreenManager : MonoBehaviour {
 	{
 		toggleMusic.SetToggled(false);
 		SecuredPlayerPrefs.SetFloat("volume-music",e.Value);
-		Data.volumeMusic = e.Value;
+		Data.volumeMusic = musicVol = e.Value;
 		PlaylistController.MasterVolume = e.Value;
 	}
 

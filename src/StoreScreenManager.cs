@@ -72,6 +72,13 @@ public class StoreScreenManager : MonoBehaviour {
 
 	}
 
+	// The billing service outlives the screen, so its listener goes with the screen.
+	private void OnDestroy() {
+
+		AndroidInAppPurchaseManager.instance.removeEventListener("on_product_purchased", OnProductPurchased);
+
+	}
+
 	private void OnProcessingPurchasedProduct(GooglePurchaseTemplate purchase) {
 
 		if (purchase.SKU.Equals("skips_level_1"))

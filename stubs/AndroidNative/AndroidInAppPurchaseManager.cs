@@ -55,6 +55,7 @@ public class AndroidInAppPurchaseManager : Singletone<AndroidInAppPurchaseManage
 	public void purchase(string sku) {
 		if(paid && !inventory.IsProductPurchased(sku))
 			inventory.purchased.Add(sku);
+		Debug.Log("Billing: purchase of " + sku + (paid ? " paid" : " not paid"));
 		StartCoroutine(Answer("on_product_purchased", new BillingResult(paid, new GooglePurchaseTemplate(sku))));
 	}
 
