@@ -437,7 +437,7 @@ public static class Scenes
 		e.enableControls = enable;
 	}
 
-	// A power-up button with its cooldown ring; its sequence sends the given events and starts the ring.
+	// A power-up button with its cooldown ring; its sequence sends the given events, starts the ring and lasts as long.
 	static PowerupClick Powerup(string name, GameObject sides, float y, PowerupType type, RetroPlayer player, params object[] events)
 	{
 		PowerupClick pc = Button(name, sides, 0, y).AddComponent<PowerupClick>();
@@ -453,6 +453,7 @@ public static class Scenes
 		List<object> ev = new List<object>(events);
 		ev.AddRange(new object[] { 0, pc.progress.gameObject, "Play" });
 		pc.sequenceToPlay = Seq(name + " Sequence", sides, ev.ToArray());
+		pc.sequenceToPlay.Duration = pc.progress.runTime * 380 / 360 + 0.1f;	// until the ring finishes past 380 degrees
 		return pc;
 	}
 

@@ -51,7 +51,7 @@ public class CoreProjectile : MonoBehaviour
 			Finish();
 			if (isEnemy)
 				core.SpawnClosetOpen(type, transform.position, false, true);
-			else
+			else if (master.player.enabledControls)	// once the game has ended a shot changes nothing
 				core.Hit(type, transform.position);
 			return;
 		}

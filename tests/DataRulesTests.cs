@@ -146,8 +146,10 @@ public class DataRulesTests : MenuTest
 					was[j] += adds[i][j] * paid;
 				Assert.Equal(was, new[] { Data.Skips, Data.Freezes, Data.Ubers });
 			}
+			Assert.Equal(paid == 1, Data.tracks);
 		}
-		Assert.False(Data.tracks);
+		Click("Music Pack");	// still owned: refused
+		Player.Run(0.1f);
 		Restart();
 		Assert.Equal(new[] { 1300, 260, 130 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
 	}

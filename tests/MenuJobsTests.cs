@@ -196,11 +196,22 @@ public class MenuJobsTests : MenuTest
 		Player.Run(1);
 		Assert.Equal(new[] { 60, 10, 5 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
 		Assert.Equal("60", Text("Skip Count"));
+		Assert.True(Data.tracks);
 		Data.Ubers = 9;
 		Click("Back");
 		Player.Step();
+		Go("Music");
+		Assert.Null(Obj("Locked"));
+		Click("Sentinel");
+		Player.Step();
+		Assert.Equal("Sentinel", MasterAudio.CurrentPlaylistClipName);
+		Data.tracks = false;	// saved tracks cleared: the pack, still owned, is restored by the next visit
+		Data.SpecialWrite();
+		Go("Store");
+		Assert.True(Data.tracks);
 		Restart();
 		Assert.Equal(new[] { 60, 10, 9 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
+		Assert.True(Data.tracks);
 	}
 
 	[Fact]

@@ -52,11 +52,13 @@ public class AndroidInAppPurchaseManager : Singletone<AndroidInAppPurchaseManage
 		StartCoroutine(Answer("on_retrieve_produc_finished", new BillingResult(true, null)));
 	}
 
+	// An item still owned (not consumed) is refused, as the store does.
 	public void purchase(string sku) {
-		if(paid && !inventory.IsProductPurchased(sku))
+		bool ok = paid && !inventory.IsProductPurchased(sku);
+		if(ok)
 			inventory.purchased.Add(sku);
-		Debug.Log("Billing: purchase of " + sku + (paid ? " paid" : " not paid"));
-		StartCoroutine(Answer("on_product_purchased", new BillingResult(paid, new GooglePurchaseTemplate(sku))));
+		Debug.Log("Billing: purchase of " + sku + (ok ? " paid" : paid ? " refused: already owned" : " not paid"));
+		StartCoroutine(Answer("on_product_purchased", new BillingResult(ok, new GooglePurchaseTemplate(sku))));
 	}
 
 	public void consume(string sku) {
