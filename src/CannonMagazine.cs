@@ -7,7 +7,6 @@ using UnityEngine;
 public class CannonMagazine : MonoBehaviour
 {
 	public MasterCore master;
-	public MagazineState state = MagazineState.IDLE;
 	public bool roundIsReady;
 	public CoreType loadedRound;
 
@@ -25,14 +24,12 @@ public class CannonMagazine : MonoBehaviour
 
 	public void EjectRound()
 	{
-		state = MagazineState.EJECTING;
 		roundIsReady = false;
 		LoadRound();
 	}
 
 	public void StripRound()
 	{
-		state = MagazineState.STRINGING;
 		roundIsReady = false;
 		LoadRound();
 	}
@@ -41,16 +38,13 @@ public class CannonMagazine : MonoBehaviour
 	{
 		loadedRound = CoreType.UBER;
 		roundIsReady = true;
-		state = MagazineState.IDLE;
 	}
 
 	void LoadRound()
 	{
-		state = MagazineState.LOADING;
 		if (master == null || master.level == null)
 			return;
 		loadedRound = master.getRandomCoreType();
 		roundIsReady = true;
-		state = MagazineState.IDLE;
 	}
 }
