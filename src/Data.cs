@@ -124,10 +124,10 @@ public class Data : MonoBehaviour
 		HighestFreq = SecuredPlayerPrefs.GetInt("stats-highest-freq", 0);
 		HighestTime = SecuredPlayerPrefs.GetInt("stats-highest-time", 0);
 
-		// A missing key gives 0, not the field's starting count.
-		Skips = SecuredPlayerPrefs.GetInt("stats-skips", 0);
-		Freezes = SecuredPlayerPrefs.GetInt("stats-freezes", 0);
-		Ubers = SecuredPlayerPrefs.GetInt("stats-ubers", 0);
+		// A missing key gives the field's starting count.
+		Skips = SecuredPlayerPrefs.GetInt("stats-skips", 20);
+		Freezes = SecuredPlayerPrefs.GetInt("stats-freezes", 10);
+		Ubers = SecuredPlayerPrefs.GetInt("stats-ubers", 3);
 		Shots = SecuredPlayerPrefs.GetInt("stats-shots", 0);
 
 		southpaw = SecuredPlayerPrefs.GetBool("southPaw", false);

@@ -32,11 +32,11 @@ public class Dots : MonoBehaviour
 								child.gameObject.renderer.enabled = true;
 						}
 					}
+					// In row mode, rows start hidden when state is SHOW, so the first Show reveals
+					// them one by one.
+					if(!useDots && state == DotState.SHOW)
+						row.SetActive(false);
 				}
-				// In row mode, rows start hidden when state is SHOW, so the first Show reveals
-				// them one by one.
-				if(!useDots && state == DotState.SHOW)
-					row.SetActive(false);
 			}
 		}
 	}

@@ -21,7 +21,6 @@ public class Google : MonoBehaviour {
 		//And you have to ALWAYS initialize plugin to warm it up
 		GooglePlayConnection.instance.start(5);
 
-		// These listeners are never removed in OnDestroy, unlike the four above.
 		GooglePlayManager.instance.addEventListener ("achievements_loaded", OnAchievementsLoaded);
 		GooglePlayManager.instance.loadAchievements();
 
@@ -40,6 +39,8 @@ public class Google : MonoBehaviour {
 		if(!GooglePlayManager.IsDestroyed) {
 			GooglePlayManager.instance.removeEventListener ("player_loaded", OnPlayerInfoLoaded);
 			GooglePlayManager.instance.removeEventListener ("score_submited", OnScoreSubmited);
+			GooglePlayManager.instance.removeEventListener ("achievements_loaded", OnAchievementsLoaded);
+			GooglePlayManager.instance.removeEventListener ("leaderboards_loeaded", OnLeaderboardsLoaded);
 		}
 	}
 	
@@ -52,8 +53,6 @@ public class Google : MonoBehaviour {
 			return;
 		}
 		GooglePlayConnection.instance.connect();
-		LoadAchievements();
-		LoadLeaderboards();
 	}
 	
 	public static void Disconnect() {
@@ -68,6 +67,8 @@ public class Google : MonoBehaviour {
 	
 	private void OnPlayerConnected() {
 		GooglePlayManager.instance.loadPlayer();
+		LoadAchievements();
+		LoadLeaderboards();
 	}
 	
 	private void OnScoreSubmited(CEvent e) {

@@ -56,7 +56,7 @@ public class PowerupClick : MonoBehaviour
 		// disabled until Finish.
 		if(progress.state == ProgressTimerState.STOPPED)
 		{
-			if(val == 1)
+			if(val >= 1)
 				enabledObject.SetActive (true);
 			
 			disabledObject.SetActive(val <= 0);

@@ -31,7 +31,9 @@ public class RepairBotManager : MonoBehaviour {
 		}
 		if(GetCount() > count)
 		{
-			// Removed bots are dropped from the list, but their objects are not destroyed here.
+			// Removed bots are destroyed and dropped from the list.
+			for(int i = count; i < GetCount(); i++)
+				Destroy(bots[i].gameObject);
 			bots.RemoveRange(count,GetCount()-count);
 		}
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class RepairCannon : MonoBehaviour {
 	
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		trans = transform;
 	}
 	

@@ -46,7 +46,7 @@ public class SliderButton : MonoBehaviour {
 	{
 		// Returns Value as a fraction of the range; with minValue 0 and maxValue 1 this equals
 		// Value itself.
-		return Value/(maxValue-minValue);
+		return (Value-minValue)/(maxValue-minValue);
 	}
 	
 	public void SetValue(float val)

@@ -7,8 +7,7 @@ public static class UtilStrings
     public static string CapitalizeFirstLetter(string nonCap)
     {
         if (string.IsNullOrEmpty(nonCap)) return string.Empty;
-        // Single characters come back unchanged and are not uppercased.
-        if (nonCap.Length < 2) return nonCap;
+        if (nonCap.Length < 2) return nonCap.ToUpper();
         return nonCap[0].ToString().ToUpper() + nonCap.Substring(1);
     }
 }

@@ -151,7 +151,7 @@ public class DataRulesTests : MenuTest
 		Click("Music Pack");	// still owned: refused
 		Player.Run(0.1f);
 		Restart();
-		Assert.Equal(new[] { 1300, 260, 130 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
+		Assert.Equal(new[] { 1320, 270, 133 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
 	}
 
 	[Fact]

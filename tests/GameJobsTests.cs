@@ -296,6 +296,11 @@ public class GameJobsTests : BoardTest
 		Assert.True(Data.AchievementDenied);
 		Assert.Empty(Shots());
 		Assert.True(M.player.ship.enabledFiring);
+		M.botManager.SetBotCount(3);	// a new bot fires on its first frame
+		Player.Step();
+		M.botManager.SetBotCount(1);
+		Player.Run(5f);
+		Assert.Single(Object.FindObjectsOfType<RepairBot>());
 		Assert.Empty(Player.Errors);
 	}
 

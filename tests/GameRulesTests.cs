@@ -137,6 +137,8 @@ public class GameRulesTests : BoardTest
 		mag.LoadUberRound();
 		Player.Click(skip.gameObject);
 		Assert.True(skip.disabledObject.activeSelf && !skip.sequenceToPlay.IsPlaying);
+		hud.CollectPowerup();	// a third: ready again
+		Assert.True(ready());
 		Player.Run(1.05f);
 		Assert.True(ready());
 		mag.EjectRound();
@@ -144,7 +146,7 @@ public class GameRulesTests : BoardTest
 		Player.Run(0.5f);
 		Assert.True(skip.disabledObject.activeSelf && skip.progress.state == ProgressTimerState.RUNNING);	// cooling down
 		Player.Run(2.7f);
-		Assert.Equal(1, Data.Skips);
+		Assert.Equal(2, Data.Skips);
 		Assert.True(ready());
 		Assert.Contains("play PowerUp Ready Noise", MasterAudio.Log);
 	}

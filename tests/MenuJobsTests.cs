@@ -44,11 +44,11 @@ public class MenuJobsTests : MenuTest
 	[Fact]
 	public void BootLoadsSystemThenStartAndDataStays()
 	{
-		Data.Skips = 20;
+		Data.Skips = Data.Freezes = Data.Ubers = 0;
 		Scenes.Boot();
 		Assert.Equal("Start", Application.loadedLevelName);
 		Assert.Null(Obj("SystemLoading"));
-		Assert.Equal(0, Data.Skips);	// read from the empty save
+		Assert.Equal(new[] { 20, 10, 3 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });	// the empty save's starting counts
 		Go("Stats");
 		Assert.NotNull(Find<Data>("System"));
 		Assert.NotNull(Obj("Master Interface Manager"));
@@ -135,7 +135,7 @@ public class MenuJobsTests : MenuTest
 		Assert.Null(Obj("Present"));
 		Restart();
 		Assert.Null(Obj("Present"));
-		Assert.Equal(new[] { 75, 45, 15 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
+		Assert.Equal(new[] { 95, 55, 18 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
 	}
 
 	[Fact]
@@ -194,7 +194,7 @@ public class MenuJobsTests : MenuTest
 		Pay();
 		Click("Music Pack");
 		Player.Run(1);
-		Assert.Equal(new[] { 60, 10, 5 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
+		Assert.Equal(new[] { 60, 20, 8 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
 		Assert.Equal("60", Text("Skip Count"));
 		Assert.True(Data.tracks);
 		Data.Ubers = 9;
@@ -210,7 +210,7 @@ public class MenuJobsTests : MenuTest
 		Go("Store");
 		Assert.True(Data.tracks);
 		Restart();
-		Assert.Equal(new[] { 60, 10, 9 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
+		Assert.Equal(new[] { 60, 20, 9 }, new[] { Data.Skips, Data.Freezes, Data.Ubers });
 		Assert.True(Data.tracks);
 	}
 
@@ -272,7 +272,7 @@ public class MenuJobsTests : MenuTest
 		Click("Rate");
 		AndroidRateUsPopUp.current.Answer(AndroidDialogResult.RATED);
 		Player.Run(0.5f);
-		Assert.Equal(1, Data.Ubers);
+		Assert.Equal(4, Data.Ubers);
 		Assert.DoesNotContain("An uber was rewarded", o.ToString());
 		Player.Run(1);
 		Assert.Contains("An uber was rewarded", o.ToString());
@@ -280,7 +280,7 @@ public class MenuJobsTests : MenuTest
 		AndroidRateUsPopUp.current.Answer(AndroidDialogResult.RATED);
 		Player.Run(0.1f);
 		Restart();
-		Assert.Equal(1, Data.Ubers);
+		Assert.Equal(4, Data.Ubers);
 		Assert.True(Data.rated);
 	}
 
@@ -472,7 +472,7 @@ public class MenuJobsTests : MenuTest
 	{
 		Assert.Equal("Core", UtilStrings.CapitalizeFirstLetter("core"));
 		Assert.Equal("", UtilStrings.CapitalizeFirstLetter(null));
-		Assert.Equal("a", UtilStrings.CapitalizeFirstLetter("a"));
+		Assert.Equal("A", UtilStrings.CapitalizeFirstLetter("a"));
 		AudioSource a = new GameObject("A").AddComponent<AudioSource>();
 		a.clip = AudioClip.Create("c", 44100 * 120, 2, 44100, false);
 		a.time = 30;

@@ -88,11 +88,10 @@ public class GooglePlayManager : Singletone<GooglePlayManager> {
 			Debug.Log("  " + b.id + " " + b.score);
 	}
 
-	// answers on a later frame, once a sign-in under way has finished
+	// answers on a later frame; a request made while not signed in fails
 	private IEnumerator Answer(string eventName) {
+		bool ok = connected;
 		yield return null;
-		while(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTING)
-			yield return null;
-		dispatch(eventName, new GooglePlayResult(connected));
+		dispatch(eventName, new GooglePlayResult(ok));
 	}
 }
