@@ -111,7 +111,7 @@ public class Core : MonoBehaviour {
 				master.HitCenter(true);
 				MasterAudio.PlaySound("UberBlast Noise");
 			} else {
-				Core c = SpawnClosetOpen(type, hitPos, false, false);
+				Core c = SpawnClosestOpen(type, hitPos, false, false);
 				if(c!=null) {
 
 					if(c.layer == CoreLayerDepth.OUTER) {
@@ -141,7 +141,7 @@ public class Core : MonoBehaviour {
 		}
 	}
 	
-	public Core SpawnClosetOpen(CoreType type, Vector3 hitPos, bool fillOuter, bool isEnemy) {
+	public Core SpawnClosestOpen(CoreType type, Vector3 hitPos, bool fillOuter, bool isEnemy) {
 		
 		float dis = float.MaxValue;
 		Core c = null;

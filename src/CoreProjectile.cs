@@ -50,7 +50,7 @@ public class CoreProjectile : MonoBehaviour
 				return;
 			Finish();
 			if (isEnemy)
-				core.SpawnClosetOpen(type, transform.position, false, true);
+				core.SpawnClosestOpen(type, transform.position, false, true);
 			else if (master.player.enabledControls)	// once the game has ended a shot changes nothing
 				core.Hit(type, transform.position);
 			return;

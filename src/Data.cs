@@ -234,7 +234,7 @@ public class Data : MonoBehaviour
 	/// Sets values but never calls Save and never sets the secret key, so it relies on a later
 	/// save.
 	/// </summary>
-	public static void WrtieOverall()
+	public static void WriteOverall()
 	{
 		SecuredPlayerPrefs.SetInt("stats-overall-cores", OverallCores);
 		SecuredPlayerPrefs.SetInt("stats-overall-score", OverallScore);

@@ -147,12 +147,12 @@ public class Google : MonoBehaviour {
 		if(result.isSuccess) {
 			// Reads the player's all-time public score on each board; local totals are only ever
 			// raised to these values, never lowered.
-			int CoreStuct = GooglePlayManager.instance.GetLeaderBoard(LeaderboardTypes.CORES).GetScore(GPCollectionType.COLLECTION_PUBLIC, GPBoardTimeSpan.TIME_SPAN_ALL_TIME);
+			int Cores = GooglePlayManager.instance.GetLeaderBoard(LeaderboardTypes.CORES).GetScore(GPCollectionType.COLLECTION_PUBLIC, GPBoardTimeSpan.TIME_SPAN_ALL_TIME);
 			int Levels = GooglePlayManager.instance.GetLeaderBoard(LeaderboardTypes.LEVELS).GetScore(GPCollectionType.COLLECTION_PUBLIC, GPBoardTimeSpan.TIME_SPAN_ALL_TIME);
 			int Score = GooglePlayManager.instance.GetLeaderBoard(LeaderboardTypes.SCORE).GetScore(GPCollectionType.COLLECTION_PUBLIC, GPBoardTimeSpan.TIME_SPAN_ALL_TIME);
 			int Time = GooglePlayManager.instance.GetLeaderBoard(LeaderboardTypes.TIME).GetScore(GPCollectionType.COLLECTION_PUBLIC, GPBoardTimeSpan.TIME_SPAN_ALL_TIME);
-			if(CoreStuct>Data.OverallCores){
-				Data.OverallCores = CoreStuct;
+			if(Cores>Data.OverallCores){
+				Data.OverallCores = Cores;
 			}
 			if(Levels>Data.OverallLevels){
 				Data.OverallLevels = Levels;
@@ -166,7 +166,7 @@ public class Google : MonoBehaviour {
 				Data.OverallTime = Time/ 1000;
 			}
 			// Persists even when no value changed.
-			Data.WrtieOverall();
+			Data.WriteOverall();
 		} else {
 		}
 	}

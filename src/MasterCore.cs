@@ -73,7 +73,7 @@ public class MasterCore : MonoBehaviour
 	/// After TraceNeighbors, visible cores not marked as reached from the center are floating and
 	/// get queued; the mark is cleared on those that are reached.
 	/// </summary>
-	public void AddFloaterstoHits()
+	public void AddFloatersToHits()
 	{
 		int prehits = 0;
 		center.TraceNeighbors();
@@ -212,7 +212,7 @@ public class MasterCore : MonoBehaviour
 			for (int i = 0; i < hits.Count; i++) {
 				hits[i].PreDissolve();
 			}
-			AddFloaterstoHits();
+			AddFloatersToHits();
 			AddPoints(hits.Count);
 			IncreaseMultiplier(1);
 			StartCoroutine(DissolveHits(false));

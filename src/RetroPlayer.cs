@@ -177,7 +177,7 @@ public class RetroPlayer : MonoBehaviour {
 		// Fires only on a quick single tap that barely moved and lies above the bottom margin.
 		if(count == 1 && Time.time - tapTime < 0.2f && touchDistance < maxDis && pointer.y > min) { // Fire
 			
-			RaycastHit hit2 = new RaycastHit();
+			RaycastHit hit;
 			
 			
 			Ray ray = gameCamera.ScreenPointToRay(new Vector3(pointer.x, pointer.y, 10));
@@ -186,11 +186,11 @@ public class RetroPlayer : MonoBehaviour {
 			Debug.DrawRay(ray.origin, ray.direction * 100f, Color.red, 20.0f);
 			
 			
-			if ( Physics.Raycast(ray.origin, ray.direction, out hit2)) {
+			if ( Physics.Raycast(ray.origin, ray.direction, out hit)) {
 				
 				
 				// Colliders tagged BadTouch block a tap from firing.
-				if(!hit2.collider.gameObject.CompareTag("BadTouch")){
+				if(!hit.collider.gameObject.CompareTag("BadTouch")){
 					
 					Vector3 endPos1 = gameCamera.ScreenToWorldPoint( new Vector3(pointer.x, pointer.y, 10) );
 					ship.FireCannon(endPos1);

@@ -55,11 +55,11 @@ public class GameRulesTests : BoardTest
 		Board();
 		Core a = Low(3), right = At(a.transform.position.x + 0.225f, -4 * Row), left = At(a.transform.position.x - 0.225f, -4 * Row);
 		Assert.False(right.visible || left.visible);
-		Core got = a.SpawnClosetOpen(CoreType.GREEN, a.transform.position + new Vector3(0.1f, -0.3f, 0), false, false);
+		Core got = a.SpawnClosestOpen(CoreType.GREEN, a.transform.position + new Vector3(0.1f, -0.3f, 0), false, false);
 		Assert.Same(right, got);
 		Assert.True(got.visible && got.type == CoreType.GREEN);
 		left.dissolving = true;	// a bot's shot does not fill a slot still dissolving
-		Assert.Null(a.SpawnClosetOpen(CoreType.RED, left.transform.position, false, true));
+		Assert.Null(a.SpawnClosestOpen(CoreType.RED, left.transform.position, false, true));
 		Assert.False(left.visible);
 		Data.CurrentMultiplier = 3;
 		Data.CurrentFreq = 2;
