@@ -10,7 +10,6 @@ public static class AudioUtil
     /// </summary>
     public static float GetAudioPlayedPercentage(AudioSource source)
     {
-        var percent = (source.time / source.clip.length) * 100;
-        return percent;
+        return (source.time / source.clip.length) * 100;
     }
 }

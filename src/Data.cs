@@ -247,19 +247,18 @@ public class Data : MonoBehaviour
 	/// </summary>
 	public static void ResetCurrentData()
 	{
-		int zero = 0;
-		CurrentFreezesUsed = zero;
-		CurrentUbersUsed = zero;
-		CurrentSkipsUsed = zero;
-		CurrentFreq = zero;
-		CurrentDifficulty = zero;
-		CurrentSentinals = zero;
-		CurrentTime = zero;
-		CurrentHighestMultiplier = zero;
-		CurrentHighestFreq = zero;
-		CurrentLevels = zero;
-		CurrentScore = zero;
-		CurrentCores = zero;
+		CurrentFreezesUsed = 0;
+		CurrentUbersUsed = 0;
+		CurrentSkipsUsed = 0;
+		CurrentFreq = 0;
+		CurrentDifficulty = 0;
+		CurrentSentinals = 0;
+		CurrentTime = 0;
+		CurrentHighestMultiplier = 0;
+		CurrentHighestFreq = 0;
+		CurrentLevels = 0;
+		CurrentScore = 0;
+		CurrentCores = 0;
 		CurrentMultiplier = 1;
 	}
 

@@ -50,10 +50,10 @@ public class DifficultyManager : MonoBehaviour
 		int botTime = bots*5;
 		int difficultTime = ((int)difficulty)*5;
 		// Adds 5 seconds for every 100 cores, e.g. 60 cores gives 3.
-		int coreAmount = (int)(((float)level.coreCount/(float)100)*5);
+		int coreAmount = (int)((level.coreCount/100f)*5);
 		// Bonus that shrinks as progress grows: progress 5 gives 30, progress 10 gives 15,
 		// progress 40 gives 3.
-		int freqTime = (int)(((float)1/((float)currentProgress/(float)5))*30);
+		int freqTime = (int)((1f/(currentProgress/5f))*30);
 		time = 30 + coreAmount + difficultTime + freqTime + botTime;
 		// Keeps the time at two digits.
 		time = Mathf.Clamp(time,0,99);

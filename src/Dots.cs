@@ -21,7 +21,7 @@ public class Dots : MonoBehaviour
 				{
 					// GetComponentsInChildren also returns the row itself, so a row tagged Dot is
 					// collected too.
-					Transform[] children = row.GetComponentsInChildren<Transform> () as Transform[];
+					Transform[] children = row.GetComponentsInChildren<Transform> ();
 					
 					foreach(Transform child in children)
 					{

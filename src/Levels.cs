@@ -12,8 +12,7 @@ public class Levels : MonoBehaviour
 	public GameObject levelObject;
 	public void LoadLevelPrefab()
 	{
-		Level[] temp = levelObject.GetComponents<Level>();
-		foreach (Level lvl in temp) {
+		foreach (Level lvl in levelObject.GetComponents<Level>()) {
 			// Appends without clearing, so calling again repeats levels.
 			levels.Add(lvl);
 		}

@@ -75,14 +75,12 @@ public class MasterCore : MonoBehaviour
 	/// </summary>
 	public void AddFloatersToHits()
 	{
-		int prehits = 0;
 		center.TraceNeighbors();
 		for (int i = 0; i < cores.Count; i++) {
 			if (cores[i].visible) {
 				if (cores[i].notFloating) {
 					cores[i].notFloating = false;
 				} else {
-					prehits++;
 					hits.Add(cores[i]);
 					cores[i].PreDissolve();
 				}

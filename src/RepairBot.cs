@@ -23,7 +23,7 @@ public class RepairBot : MonoBehaviour {
 	public void NextRandomRotation() {
 		rot = new Vector3(0,0, Random.Range(minRotation, maxRotation));
 		// Random.Range with ints excludes 50, so the time is 2.0 to 4.9 seconds in steps of 0.1.
-		time = (float)(Random.Range(20, 50) * 0.1f);
+		time = Random.Range(20, 50) * 0.1f;
 		iTween.RotateTo(gameObject, iTween.Hash("x", rot.x, "y", rot.y, "z", rot.z, "time", time, "delay", 0.3f, "oncomplete", "NextRandomRotation"));
 		FireCannons();
 	}

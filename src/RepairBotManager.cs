@@ -39,7 +39,7 @@ public class RepairBotManager : MonoBehaviour {
 
 		// Splits the circle evenly, e.g. 3 bots get 120 degrees each; with no bots the loop does
 		// nothing.
-		float range = 360f/(float)bots.Count;
+		float range = 360f/bots.Count;
 		for(int i = 0; i < bots.Count; i++)
 		{
 			bots[i].SetMinMaxRotation(i*range,(i+1)*range);

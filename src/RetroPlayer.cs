@@ -192,8 +192,7 @@ public class RetroPlayer : MonoBehaviour {
 				// Colliders tagged BadTouch block a tap from firing.
 				if(!hit.collider.gameObject.CompareTag("BadTouch")){
 					
-					Vector3 endPos1 = gameCamera.ScreenToWorldPoint( new Vector3(pointer.x, pointer.y, 10) );
-					ship.FireCannon(endPos1);
+					ship.FireCannon(gameCamera.ScreenToWorldPoint( new Vector3(pointer.x, pointer.y, 10) ));
 					
 					
 				}

@@ -16,8 +16,7 @@ public class Score : MonoBehaviour {
 	{
 		points += pts * ptvalue * master.multiplier;
 		// "#,#" groups thousands, and shows nothing for zero.
-		string final = string.Format("{0:#,#}", points);
-		score.text = final;
+		score.text = string.Format("{0:#,#}", points);
 	}
 	
 	public void SetMultiplier(int mult)

@@ -53,8 +53,7 @@ public class Ship : MonoBehaviour {
 			float direX = -(transform.position.x - pos.x) * val * speed;
 			float direY = -(transform.position.y - pos.y) * val * speed;
 			
-			Vector3 velocity1 = new Vector3( direX * proj.force, direY * proj.force, -transform.position.z * proj.force );
-			proj.rigidbody.AddForce(velocity1);
+			proj.rigidbody.AddForce(new Vector3( direX * proj.force, direY * proj.force, -transform.position.z * proj.force ));
 			
 			
 			magazine.EjectRound();
