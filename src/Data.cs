@@ -274,11 +274,11 @@ public class Data : MonoBehaviour
 
 	public static void SubmitScores()
 	{
-		Google.SubmitOverallLeaderboardScore("leaderboard_corestruction_count", OverallCores);
-		Google.SubmitOverallLeaderboardScore("leaderboard_terminus_array_factor", OverallLevels);
-		Google.SubmitOverallLeaderboardScore("leaderboard_highest_score", OverallScore);
+		Google.SubmitOverallLeaderboardScore(LeaderboardTypes.CORES, OverallCores);
+		Google.SubmitOverallLeaderboardScore(LeaderboardTypes.LEVELS, OverallLevels);
+		Google.SubmitOverallLeaderboardScore(LeaderboardTypes.SCORE, OverallScore);
 		// Time is sent multiplied by 1000, so 90 stored becomes 90000.
-		Google.SubmitOverallLeaderboardScore("leaderboard_core_exposure", OverallTime * 1000);
+		Google.SubmitOverallLeaderboardScore(LeaderboardTypes.TIME, OverallTime * 1000);
 	}
 
 	/// <summary>
@@ -293,7 +293,7 @@ public class Data : MonoBehaviour
 			CurrentHighestMultiplier = CurrentMultiplier;
 		// Fires only when the multiplier lands exactly on 42; a jump past it does not count.
 		if (CurrentMultiplier == 42 && !AchievementArithmagic) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_ARITHMAGIC");
+			Google.UnlockAchievement(AchievementType.ARITHMAGIC);
 			AchievementArithmagic = true;
 		}
 	}
@@ -320,7 +320,7 @@ public class Data : MonoBehaviour
 			return;
 		// Checked before adding, so it fires on the first scoring of a game.
 		if (CurrentScore == 0 && !AchievementBeginning) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_BEGINNING");
+			Google.UnlockAchievement(AchievementType.BEGINNING);
 			AchievementBeginning = true;
 		}
 
@@ -329,7 +329,7 @@ public class Data : MonoBehaviour
 		CurrentScore += val * CurrentMultiplier  * (CurrentFreq + 1) * (CurrentSentinals + 1) * (CurrentDifficulty + 1);
 		// Large factors can overflow int and turn negative, and then this check fails.
 		if (CurrentScore >= 1000000 && !AchievementCoreGasm) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_COREGASM");
+			Google.UnlockAchievement(AchievementType.COREGASM);
 			AchievementCoreGasm = true;
 		}
 	}
@@ -355,7 +355,7 @@ public class Data : MonoBehaviour
 	{
 		CurrentSentinals = val;
 		if (CurrentSentinals == 10 && !AchievementMatrix) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_MATRIX");
+			Google.UnlockAchievement(AchievementType.MATRIX);
 			AchievementMatrix = true;
 		}
 	}
@@ -390,20 +390,20 @@ public class Data : MonoBehaviour
 
 		// 3600 seconds of total time, assuming time is counted in seconds.
 		if (OverallTime >= 60*60 && !Achievement3600) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_3600");
+			Google.UnlockAchievement(AchievementType.HOUR);
 			Achievement3600 = true;
 		}
 		// All three powerup counts at zero means none was used this game.
 		if (CurrentSkipsUsed + CurrentFreezesUsed + CurrentUbersUsed == 0 && !AchievementPacifist) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_PACIFIST");
+			Google.UnlockAchievement(AchievementType.PACIFIST);
 			AchievementPacifist = true;
 		}
 		if (CurrentSkipsUsed > 0 && CurrentFreezesUsed > 0 && CurrentUbersUsed > 0 && !AchievementWarhawk) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_WARHAWK");
+			Google.UnlockAchievement(AchievementType.WARHAWK);
 			AchievementWarhawk = true;
 		}
 		if (OverallScore >= 1000000000 && !AchievementSolar) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_SOLAR");
+			Google.UnlockAchievement(AchievementType.SOLAR);
 			AchievementSolar = true;
 		}
 	}

@@ -224,7 +224,7 @@ public class MasterCore : MonoBehaviour
 	public void Denied()
 	{
 		if (!Data.AchievementDenied) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_DENIED");
+			Google.UnlockAchievement(AchievementType.DENIED);
 			Data.AchievementDenied = true;
 		}
 	}
@@ -233,7 +233,7 @@ public class MasterCore : MonoBehaviour
 	{
 		Data.Shots++;
 		if (Data.Shots == 999 && !Data.AchievementBrokenIn) {
-			Google.UnlockAchievement("ACHIEVEMENT_ID_BROKEN_IN");
+			Google.UnlockAchievement(AchievementType.BROKENIN);
 			Data.AchievementBrokenIn = true;
 		}
 	}
@@ -242,7 +242,7 @@ public class MasterCore : MonoBehaviour
 	{
 		if (!Data.AchievementHailMary) {
 			if (hud.timer.gameTime < 1f) {
-				Google.UnlockAchievement("ACHIEVEMENT_ID_HAIL_MARY");
+				Google.UnlockAchievement(AchievementType.HAILMARY);
 				Data.AchievementHailMary = true;
 			}
 		}
@@ -253,7 +253,7 @@ public class MasterCore : MonoBehaviour
 		if (prehits < 1) {
 			prehits += 50;
 			if (!Data.AchievementTotalRecall) {
-				Google.UnlockAchievement("ACHIEVEMENT_ID_TOTAL_RECALL");
+				Google.UnlockAchievement(AchievementType.TOTALRECALL);
 				Data.AchievementTotalRecall = true;
 			}
 		} else {
