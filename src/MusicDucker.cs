@@ -3,7 +3,7 @@ using UnityEngine;
 [RequireComponent(typeof(AudioSource))]
 public class MusicDucker : MonoBehaviour
 {
-	#region The present
+	#region Variables
 	/// <summary>
 	/// State is static, so all instances and DuckMusicForTime share one music source. The last
 	/// Awake to run sets it.

@@ -1,4 +1,4 @@
-// One test per game job (JOBS.md 6-18, 29, 31), driving the scene's own scripts.
+// One test per game job, driving the scene's own scripts.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// One test per menu, data and service job of JOBS.md (1-5, 19-28, 30, 32-34), through the scenes the example builds.
+// One test per menu, data and service job, through the scenes the example builds.
 using System.IO;
 using UnityEngine;
 using Xunit;
