@@ -13,7 +13,7 @@ public class Google : MonoBehaviour {
 		GooglePlayManager.instance.addEventListener ("score_submited", OnScoreSubmited);
 		
 		// If the connection is already up when this component wakes, the connected event may not
-		// fire again, so the player is loaded here directly.
+		// fire again, so the player, achievements and boards are loaded here directly.
 		if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
 			OnPlayerConnected();
 		}
@@ -22,12 +22,10 @@ public class Google : MonoBehaviour {
 		GooglePlayConnection.instance.start(5);
 
 		GooglePlayManager.instance.addEventListener ("achievements_loaded", OnAchievementsLoaded);
-		GooglePlayManager.instance.loadAchievements();
 
 		// The event name must match the plugin's string exactly, spelling included, or
 		// OnLeaderboardsLoaded never runs.
 		GooglePlayManager.instance.addEventListener ("leaderboards_loeaded", OnLeaderboardsLoaded);
-		GooglePlayManager.instance.loadLeaderBoards();
 	}
 	
 	void OnDestroy() {
